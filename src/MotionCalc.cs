@@ -384,12 +384,12 @@ namespace HammerMotionCalculator
         /// </summary>
         public static double CalcAngleDWTan(double dblAdj, double dblOpp)
         {
-            double dblTan = 0;
+            double dblAngleR = 0;
             double dblAngleD = 0;
             try
             {
-                dblTan = Math.Atan(dblOpp / dblAdj);
-                dblAngleD = dblTan * 180 / Math.PI;
+                dblAngleR = Math.Atan(dblOpp / dblAdj);
+                dblAngleD = dblAngleR * 180 / Math.PI;
                 return dblAngleD;
             }
             catch (Exception ex)
@@ -404,12 +404,12 @@ namespace HammerMotionCalculator
         /// </summary>
         public static double CalcAngleDWSin(double dblOpp, double dblHyp)
         {
-            double dblSin = 0;
+            double dblAngleR = 0;
             double dblAngleD = 0;
             try
             {
-                dblSin = Math.Asin(dblOpp / dblHyp);
-                dblAngleD = dblSin * 180 / Math.PI;
+                dblAngleR = Math.Asin(dblOpp / dblHyp);
+                dblAngleD = dblAngleR * 180 / Math.PI;
                 return dblAngleD;
             }
             catch (Exception ex)
