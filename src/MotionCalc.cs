@@ -300,7 +300,7 @@ namespace HammerMotionCalculator
             catch (Exception ex)
             {
                 Convert.ToString(ex);
-                return Convert.ToSingle(dblAdj);
+                return dblAdj;
             }
         }
 
